@@ -1,5 +1,6 @@
 using IxleRia.IxleRiaMemberProfile;
-using IxleRia.IxleRiaTravelService;
+using Obvifen.CommunicationFramework.EpsilonObjects;
+using Obvifen.MMS.GarriTixEpsilon.Travel.DomainObjects;
 using MarsFramework;
 using MarsFramework.Entities;
 using MarsFramework.Helpers;
