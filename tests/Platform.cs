@@ -69,7 +69,7 @@ namespace IxleRia.Tests
         internal static string Balance(string accountIdentifier)
         {
             PointBalanceSearchResult result = Call((bank, data) => bank.PointBalance(data), Account(accountIdentifier));
-            Assert.Equal(Code("SUCCESS"), result.status.StatusCode);
+            AssertStatus("SUCCESS", result.status);
             return result.participant.pointBalance.pointBalance;
         }
 
