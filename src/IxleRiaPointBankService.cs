@@ -629,7 +629,8 @@ namespace IxleRia
             }
             finally
             {
-                // The proxy is only dereferenced here; it is not closed or aborted.
+                // The proxy is closed, or aborted when it faulted, so its channel is released.
+                CloseClient(service);
                 service = null;
             }
             return getDemographicsResponse;
@@ -858,6 +859,7 @@ namespace IxleRia
             }
             finally
             {
+                CloseClient(service);
                 service = null;
             }
             return getDemographicsResponse;
@@ -1050,6 +1052,7 @@ namespace IxleRia
             }
             finally
             {
+                CloseClient(service);
                 service = null;
             }
             return getDemographicsResponse;
@@ -1305,6 +1308,7 @@ namespace IxleRia
             }
             finally
             {
+                CloseClient(service);
                 service = null;
             }
             return epsilonRedeemResponse;
@@ -1494,6 +1498,7 @@ namespace IxleRia
             }
             finally
             {
+                CloseClient(service);
                 service = null;
             }
             return epsilonCancelPointsResponse;
@@ -1640,6 +1645,7 @@ namespace IxleRia
             }
             finally
             {
+                CloseClient(service);
                 service = null;
             }
             return epsilonCancelPointsResponse;
@@ -1954,6 +1960,37 @@ namespace IxleRia
                 parmValue = result.ElementAt(0).parmValue;
             }
             return parmValue;
+        }
+
+        /// <summary>
+        /// Closes a client once its call is over. A faulted client, or one whose close fails, is
+        /// aborted instead, so its channel is released either way.
+        /// </summary>
+        private void CloseClient(ICommunicationObject client)
+        {
+            if (client == null)
+            {
+                return;
+            }
+            try
+            {
+                if (client.State == CommunicationState.Faulted)
+                {
+                    client.Abort();
+                }
+                else
+                {
+                    client.Close();
+                }
+            }
+            catch (CommunicationException)
+            {
+                client.Abort();
+            }
+            catch (TimeoutException)
+            {
+                client.Abort();
+            }
         }
 
         /// <summary>

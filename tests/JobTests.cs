@@ -9,6 +9,11 @@ namespace IxleRia.Tests
     /// <summary>One test a job, each through IPointsBankImpl against the provider stand-in.</summary>
     public class JobTests
     {
+        public JobTests()
+        {
+            ClientChannels.Forget();
+        }
+
         [Fact]
         public void AccountInfo_answers_the_member_profile_with_its_balance()
         {
@@ -23,6 +28,7 @@ namespace IxleRia.Tests
             Assert.Equal("grace@example.com", person.emailAddress);
             Assert.Equal(PhoneType.Home, person.contactNumbers.Single().phoneType);
             Assert.Equal("Omaha", person.addresses.Single().city);
+            ClientChannels.AssertReleased();
         }
 
         [Fact]
@@ -37,12 +43,14 @@ namespace IxleRia.Tests
             Assert.Equal("612-555-0102", person.contactNumbers.Single(n => n.phoneType == PhoneType.Home).phoneNumber);
             Assert.Equal("12 Analytical Way", person.addresses.Single().addressLine1);
             Assert.Null(result.participant.pointBalance);
+            ClientChannels.AssertReleased();
         }
 
         [Fact]
         public void PointBalance_answers_the_balance()
         {
             Assert.Equal("0", Balance("1003"));
+            ClientChannels.AssertReleased();
         }
 
         [Fact]
@@ -55,6 +63,7 @@ namespace IxleRia.Tests
             AssertStatus("SUCCESS", result.status);
             Assert.False(string.IsNullOrEmpty(result.transactionInformation.transactionReferenceCode));
             Assert.Equal((before - 3000).ToString(), Balance("1001"));
+            ClientChannels.AssertReleased();
         }
 
         [Fact]
@@ -70,6 +79,7 @@ namespace IxleRia.Tests
             AssertStatus("SUCCESS", result.status);
             Assert.Equal(redeemed.transactionInformation.transactionReferenceCode, result.transactionInformation.transactionReferenceCode);
             Assert.Equal(before, Balance("1001"));
+            ClientChannels.AssertReleased();
         }
 
         [Fact]
@@ -84,6 +94,7 @@ namespace IxleRia.Tests
 
             AssertStatus("SUCCESS", result.status);
             Assert.Equal(before, Balance("1001"));
+            ClientChannels.AssertReleased();
         }
 
         [Fact]

@@ -8,6 +8,11 @@ namespace IxleRia.Tests
     /// <summary>The rules the jobs rest on: validation, the order sent, and how failures are reported.</summary>
     public class RuleTests
     {
+        public RuleTests()
+        {
+            ClientChannels.Forget();
+        }
+
         [Fact]
         public void A_blank_account_id_is_a_participant_error_without_a_provider_call()
         {
@@ -97,6 +102,7 @@ namespace IxleRia.Tests
 
             AssertStatus("SUBSYTEM_EXCEPTION", result.status);
             Assert.Null(result.participant);
+            ClientChannels.AssertReleased();
         }
 
         [Fact]
