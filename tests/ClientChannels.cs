@@ -66,17 +66,14 @@ namespace IxleRia.Tests
             }
         }
 
-        /// <summary>Every channel a call went through since the last check is closed, none left open.</summary>
+        /// <summary>Every channel the test's calls went through is closed, none left open.</summary>
         internal static void AssertReleased()
         {
-            IClientChannel[] channels;
             lock (used)
             {
-                channels = used.ToArray();
-                used.Clear();
+                Assert.NotEmpty(used);
+                Assert.All(used, channel => Assert.Equal(CommunicationState.Closed, channel.State));
             }
-            Assert.NotEmpty(channels);
-            Assert.All(channels, channel => Assert.Equal(CommunicationState.Closed, channel.State));
         }
     }
 }
