@@ -1083,8 +1083,8 @@ namespace IxleRia
                 Obvifen.MMS.Entities.Core.ServiceStatus pServiceStatus = ValidateRedeemPointsRequest(searchOptions);
                 if (pServiceStatus.StatusCode == GetStatusCodeFromErrorMessage(ErrorFields.SUCCESS))
                 {
-                    CreateQRTOLTOrderRequest epsilonRedeemPointsRequestRequest = BuildRedeemPointsRequest(searchOptions, appData);
-                    ProcessRedeemPointsResponse(epsilonRedeemPointsRequestRequest, ref redeemPointsResponse);
+                    CreateQRTOLTOrderRequest epsilonRedeemPointsRequest = BuildRedeemPointsRequest(searchOptions, appData);
+                    ProcessRedeemPointsResponse(epsilonRedeemPointsRequest, ref redeemPointsResponse);
                 }
                 else
                 {
@@ -1159,12 +1159,12 @@ namespace IxleRia
                             {
                                 redeemPointsEpsilonRequest.order.TripId = tripId;
                             }
-                            double intValue;
+                            double supplementalCash;
                             // Supplemental cash is sent only when it parses as a number. Otherwise
                             // both the amount and its Specified flag are left unset.
-                            if (!string.IsNullOrWhiteSpace(supplementalCashDollarAmount) && double.TryParse(supplementalCashDollarAmount, out intValue))
+                            if (!string.IsNullOrWhiteSpace(supplementalCashDollarAmount) && double.TryParse(supplementalCashDollarAmount, out supplementalCash))
                             {
-                                redeemPointsEpsilonRequest.order.DollarAmountRedeemed = intValue;
+                                redeemPointsEpsilonRequest.order.DollarAmountRedeemed = supplementalCash;
                                 redeemPointsEpsilonRequest.order.DollarAmountRedeemedSpecified = true;
                             }
                             if (!string.IsNullOrWhiteSpace(PointPaymentDollarAmount))
@@ -1189,11 +1189,11 @@ namespace IxleRia
                                 // Only the first "C_CLINTFEE" component counts. The loop needs
                                 // billableComponents to be non-null once pricingInformation is
                                 // present.
-                                foreach (Obvifen.MMS.Entities.Billing.BillableComponent billableComponents in searchOptions.redemptionDetails.items[0].pricingInformation.billableComponents)
+                                foreach (Obvifen.MMS.Entities.Billing.BillableComponent billableComponent in searchOptions.redemptionDetails.items[0].pricingInformation.billableComponents)
                                 {
-                                    if (billableComponents.componentName == "C_CLINTFEE")
+                                    if (billableComponent.componentName == "C_CLINTFEE")
                                     {
-                                        itemFee = Decimal.TryParse(billableComponents.componentValue, out itemFee) ? itemFee : 0;
+                                        itemFee = Decimal.TryParse(billableComponent.componentValue, out itemFee) ? itemFee : 0;
                                         break;
                                     }
                                 }
