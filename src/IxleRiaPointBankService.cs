@@ -479,7 +479,6 @@ namespace IxleRia
             try
             {
                 // Step - 1: Invoke the Service and Check the Status of Service Call
-                epsilonDemographicsResponse = new MemberProfileResponse();
                 // The Invoke method never throws for call failures. Success or failure is reported
                 // through serviceStatus, and the response object comes back non-null either way.
                 epsilonDemographicsResponse = InvokeIxleRiaForAccountInfo(pParticipantInfoRequest, out serviceStatus);
@@ -509,7 +508,6 @@ namespace IxleRia
                                 participantInfoResponse.participant.participantIdentity = new Obvifen.MMS.Entities.PointsBank.ParticipantIdentity();
                                 participantInfoResponse.participant.participantIdentity.accountParms = new Collection<Obvifen.MMS.Entities.PointsBank.AccountParm>();
                                 participantInfoResponse.participant.pointBalance = new Obvifen.MMS.Entities.PointsBank.ParticipantPointBalance();
-                                participantInfoResponse.status = new Obvifen.MMS.Entities.Core.ServiceStatus();
 
 
                                 // Only the first profile is used. Any further profiles in the
@@ -561,8 +559,6 @@ namespace IxleRia
                                 // is null.
                                 participantInfoResponse.participant.contactInformation.contactInformation.addresses.Add(address);
 
-                                // Replaces the bare status assigned above with a fully populated
-                                // SUCCESS status.
                                 participantInfoResponse.status = PopulateStatus(ErrorFields.SUCCESS, new Dictionary<string, string>(), true);
 
 
@@ -738,7 +734,6 @@ namespace IxleRia
             try
             {
                 // Step - 1: Invoke the Service and Check the Status of Service Call
-                epsilonDemographicsResponse = new MemberProfileResponse();
                 epsilonDemographicsResponse = InvokeIxleRiaForDemographics(pParticipantInfoRequest,out serviceStatus);
 
                 if (serviceStatus.StatusCode == GetStatusCodeFromErrorMessage(ErrorFields.SUCCESS))
@@ -762,8 +757,6 @@ namespace IxleRia
 
                                 
                                 participantDemoResponse.participant.participantIdentity = new Obvifen.MMS.Entities.PointsBank.ParticipantIdentity();
-
-                                participantDemoResponse.status = new Obvifen.MMS.Entities.Core.ServiceStatus();
 
 
                                 // Only the first profile is used.
@@ -964,7 +957,6 @@ namespace IxleRia
             try
             {
                 // Step - 1: Invoke the Service and Check the Status of Service Call
-                epsilonDemographicsResponse = new MemberProfileResponse();
                 epsilonDemographicsResponse = InvokeIxleRiaForPointBalance(pParticipantInfoRequest, out serviceStatus);
 
 
@@ -982,8 +974,6 @@ namespace IxleRia
                                 pointBalanceResponse.participant = new Obvifen.MMS.Entities.PointsBank.Participant();
                                 pointBalanceResponse.participant.participantIdentity = new Obvifen.MMS.Entities.PointsBank.ParticipantIdentity();
                                 pointBalanceResponse.participant.pointBalance = new Obvifen.MMS.Entities.PointsBank.ParticipantPointBalance();
-
-                                pointBalanceResponse.status = new Obvifen.MMS.Entities.Core.ServiceStatus();
 
 
                                 pointBalanceResponse.participant.participantIdentity.accountIdentifier = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].UniqueAccountID;
@@ -1075,9 +1065,6 @@ namespace IxleRia
                 // Must come first. Validation logging and InitializeProviderEvent both read
                 // marsEvent.
                 marsEvent = iEvent;
-                redeemPointsResponse = new Obvifen.MMS.Entities.PointsBank.RedeemPointsSearchResult();
-
-                // Replaces the instance created just above with a fresh one.
                 redeemPointsResponse = InitializeRedeemPointsResponse();
                 // Step - 2: Validate Request
                 Obvifen.MMS.Entities.Core.ServiceStatus pServiceStatus = ValidateRedeemPointsRequest(searchOptions);
@@ -1244,7 +1231,6 @@ namespace IxleRia
                         if (epsilonRedeemPointsResponse.CreateQRTOLTOrderResult.StatusCode == "S000")
                         {
                             redeemPointsResponse.transactionInformation = new Obvifen.MMS.Entities.PointsBank.TransactionInformation();
-                            redeemPointsResponse.status = new Obvifen.MMS.Entities.Core.ServiceStatus();
                             // The provider's vault order ID becomes the platform transaction
                             // reference code.
                             redeemPointsResponse.transactionInformation.transactionReferenceCode = epsilonRedeemPointsResponse.CreateQRTOLTOrderResult.VaultOrderId.ToString();
@@ -1369,8 +1355,6 @@ namespace IxleRia
                 // Must come first. InitializeProviderEvent reads marsEvent.
                 marsEvent = iEvent;
 
-                cancelPointsResponse = new Obvifen.MMS.Entities.PointsBank.CancelPointsSearchResult();
-                // Replaces the instance created just above.
                 cancelPointsResponse = InitializeCancelPointsResponse();
                 // Step - 2: Validate Request
                 Obvifen.MMS.Entities.Core.ServiceStatus pServiceStatus = GetSuccessStatus();
@@ -1437,7 +1421,6 @@ namespace IxleRia
                         if (epsilonCancelPointsResponse.CancelQRTOLTOrderResult.StatusCode == "S000")
                         {
                             cancelPointsResponse.transactionInformation = new Obvifen.MMS.Entities.PointsBank.TransactionInformation();
-                            cancelPointsResponse.status = new Obvifen.MMS.Entities.Core.ServiceStatus();
                             cancelPointsResponse.transactionInformation.transactionReferenceCode = epsilonCancelPointsResponse.CancelQRTOLTOrderResult.VaultOrderId.ToString();
                             cancelPointsResponse.status = PopulateStatus(ErrorFields.SUCCESS, new Dictionary<string, string>(), true);
                         }
@@ -1518,7 +1501,6 @@ namespace IxleRia
                 // Must come first. InitializeProviderEvent reads marsEvent.
                 marsEvent = iEvent;
 
-                returnPointsResponse = new Obvifen.MMS.Entities.PointsBank.ReturnPointsSearchResult();
                 returnPointsResponse = InitializeReturnPointsResponse();
                 // Step - 2: Validate Request
                 Obvifen.MMS.Entities.Core.ServiceStatus pServiceStatus = GetSuccessStatus();
@@ -1584,7 +1566,6 @@ namespace IxleRia
                         if (epsilonCancelPointsResponse.CancelQRTOLTOrderResult.StatusCode == "S000")
                         {
                             returnPointsResponse.transactionInformation = new Obvifen.MMS.Entities.PointsBank.TransactionInformation();
-                            returnPointsResponse.status = new Obvifen.MMS.Entities.Core.ServiceStatus();
                             returnPointsResponse.transactionInformation.transactionReferenceCode = epsilonCancelPointsResponse.CancelQRTOLTOrderResult.VaultOrderId.ToString();
                             returnPointsResponse.status = PopulateStatus(ErrorFields.SUCCESS, new Dictionary<string, string>(), true);
                         }
