@@ -523,25 +523,25 @@ namespace IxleRia
                                 participantInfoResponse.participant.contactInformation.contactInformation.contactName.middleInitial = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].MiddleInitial;
                                 // A phone is added only when its text is non-empty. Either number,
                                 // both or neither may end up in contactNumbers.
-                                if (epsilonDemographicsResponse.MemberProfileResult.Profiles[0].BusinessPhone != null && epsilonDemographicsResponse.MemberProfileResult.Profiles[0].BusinessPhone.ToString().Length > 0)
+                                if (epsilonDemographicsResponse.MemberProfileResult.Profiles[0].BusinessPhone != null && epsilonDemographicsResponse.MemberProfileResult.Profiles[0].BusinessPhone.Length > 0)
                                 {
                                     Obvifen.MMS.Entities.Participant.ContactNumber contactNumber = new Obvifen.MMS.Entities.Participant.ContactNumber();
                                     contactNumber.phoneType = Obvifen.MMS.Entities.Participant.PhoneType.Business;
-                                    contactNumber.phoneNumber = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].BusinessPhone.ToString();
+                                    contactNumber.phoneNumber = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].BusinessPhone;
                                     participantInfoResponse.participant.contactInformation.contactInformation.contactNumbers.Add(contactNumber);
                                 }
 
-                                if (epsilonDemographicsResponse.MemberProfileResult.Profiles[0].HomePhone != null && epsilonDemographicsResponse.MemberProfileResult.Profiles[0].HomePhone.ToString().Length > 0)
+                                if (epsilonDemographicsResponse.MemberProfileResult.Profiles[0].HomePhone != null && epsilonDemographicsResponse.MemberProfileResult.Profiles[0].HomePhone.Length > 0)
                                 {
                                     Obvifen.MMS.Entities.Participant.ContactNumber contactNumber = new Obvifen.MMS.Entities.Participant.ContactNumber();
                                     contactNumber.phoneType = Obvifen.MMS.Entities.Participant.PhoneType.Home;
-                                    contactNumber.phoneNumber = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].HomePhone.ToString();
+                                    contactNumber.phoneNumber = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].HomePhone;
                                     participantInfoResponse.participant.contactInformation.contactInformation.contactNumbers.Add(contactNumber);
                                 }
 
                                 // A non-empty product code is passed on as the account parameter
                                 // "ProductSegment".
-                                if (epsilonDemographicsResponse.MemberProfileResult.Profiles[0].ProductCode != null && epsilonDemographicsResponse.MemberProfileResult.Profiles[0].ProductCode.ToString().Length > 0)
+                                if (epsilonDemographicsResponse.MemberProfileResult.Profiles[0].ProductCode != null && epsilonDemographicsResponse.MemberProfileResult.Profiles[0].ProductCode.Length > 0)
                                 {
                                     Obvifen.MMS.Entities.PointsBank.AccountParm acctParms = new Obvifen.MMS.Entities.PointsBank.AccountParm();
                                     acctParms.parmName = "ProductSegment";
@@ -766,19 +766,19 @@ namespace IxleRia
                                 participantDemoResponse.participant.contactInformation.contactInformation.contactName.lastName = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].LastName;
                                 participantDemoResponse.participant.contactInformation.contactInformation.contactName.firstName = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].FirstName;
                                 participantDemoResponse.participant.contactInformation.contactInformation.contactName.middleInitial = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].MiddleInitial;
-                                if (epsilonDemographicsResponse.MemberProfileResult.Profiles[0].BusinessPhone != null && epsilonDemographicsResponse.MemberProfileResult.Profiles[0].BusinessPhone.ToString().Length > 0)
+                                if (epsilonDemographicsResponse.MemberProfileResult.Profiles[0].BusinessPhone != null && epsilonDemographicsResponse.MemberProfileResult.Profiles[0].BusinessPhone.Length > 0)
                                 {
                                     Obvifen.MMS.Entities.Participant.ContactNumber contactNumber = new Obvifen.MMS.Entities.Participant.ContactNumber();
                                     contactNumber.phoneType = Obvifen.MMS.Entities.Participant.PhoneType.Business;
-                                    contactNumber.phoneNumber = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].BusinessPhone.ToString();
+                                    contactNumber.phoneNumber = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].BusinessPhone;
                                     participantDemoResponse.participant.contactInformation.contactInformation.contactNumbers.Add(contactNumber);
                                 }
 
-                                if (epsilonDemographicsResponse.MemberProfileResult.Profiles[0].HomePhone != null && epsilonDemographicsResponse.MemberProfileResult.Profiles[0].HomePhone.ToString().Length > 0)
+                                if (epsilonDemographicsResponse.MemberProfileResult.Profiles[0].HomePhone != null && epsilonDemographicsResponse.MemberProfileResult.Profiles[0].HomePhone.Length > 0)
                                 {
                                     Obvifen.MMS.Entities.Participant.ContactNumber contactNumber = new Obvifen.MMS.Entities.Participant.ContactNumber();
                                     contactNumber.phoneType = Obvifen.MMS.Entities.Participant.PhoneType.Home;
-                                    contactNumber.phoneNumber = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].HomePhone.ToString();
+                                    contactNumber.phoneNumber = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].HomePhone;
                                     participantDemoResponse.participant.contactInformation.contactInformation.contactNumbers.Add(contactNumber);
                                 }
                                 participantDemoResponse.participant.contactInformation.contactInformation.emailAddress = epsilonDemographicsResponse.MemberProfileResult.Profiles[0].Email;
@@ -1667,7 +1667,7 @@ namespace IxleRia
                                 // "{ErrorCode}" becomes "{500}" and then "500". Later keys are
                                 // matched by bare name, so they still match after the braces are
                                 // gone.
-                                detailedMessage = detailedMessage.Replace(string.Format("{0}", entry.Key), entry.Value);
+                                detailedMessage = detailedMessage.Replace(entry.Key, entry.Value);
                                 detailedMessage = detailedMessage.Replace("{", "");
                                 detailedMessage = detailedMessage.Replace("}", "");
                             }
@@ -1715,7 +1715,7 @@ namespace IxleRia
                 {
                     // Strips the leading "E", so "E123" becomes "123". That digit string is then
                     // matched against the code part of each ErrorFields resource value.
-                    string digitResponseErrorCode = responseErrorCode.Substring(1, (responseErrorCode.Length - 1));
+                    string digitResponseErrorCode = responseErrorCode.Substring(1);
                     // Enumerates every ErrorFields resource for the current UI culture. The first
                     // value whose code part equals the digits wins.
                     ResourceSet rs = ErrorFields.ResourceManager.GetResourceSet(CultureInfo.CurrentUICulture, true, true);
