@@ -5,7 +5,7 @@ using static IxleRia.Tests.Platform;
 
 namespace IxleRia.Tests
 {
-    /// <summary>The rules the jobs rest on: validation, the order sent, and how failures are reported.</summary>
+    /// <summary>The rules the operations rest on: validation, the order sent, and how failures are reported.</summary>
     public class RuleTests
     {
         public RuleTests()

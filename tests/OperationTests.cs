@@ -6,10 +6,10 @@ using static IxleRia.Tests.Platform;
 
 namespace IxleRia.Tests
 {
-    /// <summary>One test a job, each through IPointsBankImpl against the provider stand-in.</summary>
-    public class JobTests
+    /// <summary>Each operation, called through IPointsBankImpl against the provider stand-in.</summary>
+    public class OperationTests
     {
-        public JobTests()
+        public OperationTests()
         {
             ClientChannels.Forget();
         }
