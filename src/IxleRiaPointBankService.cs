@@ -48,7 +48,7 @@ namespace IxleRia
 
         #endregion
 
-        #region Constructors
+        #region Constructors and IPointsBankImpl Members
 
         #region IxleRiaPointBankService
         /// <summary>
